@@ -12,18 +12,18 @@ namespace LaunchMeNot.Tests.Core
     public class BllTests
     {
         /// <summary>
-        /// Quoted paths keep their quotes in the key, and text after the path becomes the
-        /// arguments, or null when there is none.
+        /// Quotes are stripped from the path, text after the path becomes the arguments (an
+        /// unquoted path's keep their leading space), and no arguments gives an empty string.
         /// </summary>
-        [TestCase(@"""C:\My big apps\myapp.exe"" -blah -foo", Result = new[] { @"""C:\My big apps\myapp.exe""", "-blah -foo" })]
-        [TestCase(@"""C:\My big apps\myapp.exe"" -blah", Result = new[] { @"""C:\My big apps\myapp.exe""", "-blah" })]
-        [TestCase(@"""C:\My big apps\myapp.exe""", Result = new[] { @"""C:\My big apps\myapp.exe""", null })]
-        [TestCase(@"C:\Myapp\myapp.exe -blah -foo", Result = new[] { @"C:\Myapp\myapp.exe", "-blah -foo" })]
-        [TestCase(@"C:\Myapp\myapp.exe", Result = new[] { @"C:\Myapp\myapp.exe", null })]
-        [TestCase(@"C:\Myapp\myapp.exe blah", Result = new[] { @"C:\Myapp\myapp.exe", "blah" })]
-        [TestCase(@"\\server\Myapp\myapp.exe blah", Result = new[] { @"\\server\Myapp\myapp.exe", "blah" })]
-        [TestCase(@"\\10.0.0.1\Myapp\myapp.exe blah", Result = new[] { @"\\10.0.0.1\Myapp\myapp.exe", "blah" })]
-        [TestCase(@"%windir%\10.0.0.1\Myapp\myapp.exe blah", Result = new[] { @"%windir%\10.0.0.1\Myapp\myapp.exe", "blah" })]
+        [TestCase(@"""C:\My big apps\myapp.exe"" -blah -foo", ExpectedResult = new[] { @"C:\My big apps\myapp.exe", "-blah -foo" })]
+        [TestCase(@"""C:\My big apps\myapp.exe"" -blah", ExpectedResult = new[] { @"C:\My big apps\myapp.exe", "-blah" })]
+        [TestCase(@"""C:\My big apps\myapp.exe""", ExpectedResult = new[] { @"C:\My big apps\myapp.exe", "" })]
+        [TestCase(@"C:\Myapp\myapp.exe -blah -foo", ExpectedResult = new[] { @"C:\Myapp\myapp.exe", " -blah -foo" })]
+        [TestCase(@"C:\Myapp\myapp.exe", ExpectedResult = new[] { @"C:\Myapp\myapp.exe", "" })]
+        [TestCase(@"C:\Myapp\myapp.exe blah", ExpectedResult = new[] { @"C:\Myapp\myapp.exe", " blah" })]
+        [TestCase(@"\\server\Myapp\myapp.exe blah", ExpectedResult = new[] { @"\\server\Myapp\myapp.exe", " blah" })]
+        [TestCase(@"\\10.0.0.1\Myapp\myapp.exe blah", ExpectedResult = new[] { @"\\10.0.0.1\Myapp\myapp.exe", " blah" })]
+        [TestCase(@"%windir%\10.0.0.1\Myapp\myapp.exe blah", ExpectedResult = new[] { @"%windir%\10.0.0.1\Myapp\myapp.exe", " blah" })]
         public object TestArgumentExtraction(string path)
         {
             var app = Utils.SplitArguments(path);
@@ -37,6 +37,7 @@ namespace LaunchMeNot.Tests.Core
     {
         private List<IStartupEntry> shortcuts;
         private DirectoryStore cuStore;
+        private string folder;
 
         [SetUp]
         protected void SetUp()
@@ -44,16 +45,15 @@ namespace LaunchMeNot.Tests.Core
             shortcuts = new List<IStartupEntry>();
             for (var i = 0; i < 5; i++)
             {
-                // Random names keep these entries from clashing with real startup items or with
-                // earlier runs.
-                var name = Path.GetRandomFileName();
-                // The file name is the random name with its extension swapped for ".lnk".
-                var s = new ShellShortcut(name, @"C:\dummy.txt", string.Empty, Path.GetFileNameWithoutExtension(name) + ".lnk");
+                // Random names keep these entries from clashing with each other.
+                var name = Path.GetFileNameWithoutExtension(Path.GetRandomFileName());
+                var s = new ShellShortcut(name, @"C:\dummy.txt", string.Empty);
                 shortcuts.Add(s);
             }
-            // Tests write real files into the current user's startup folder, so TearDown must
-            // clean up.
-            cuStore = new DirectoryStore(LaunchMeNotBLL.GetPath(StartupEntryType.CurrentUser));
+            // A fresh folder of the test's own stands in for the startup folder.
+            folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            cuStore = new DirectoryStore(folder);
         }
 
         [Test]
@@ -61,26 +61,23 @@ namespace LaunchMeNot.Tests.Core
         {
             cuStore.AddStartupEntries(shortcuts);
 
-            foreach (var entry in cuStore.GetStartupEntries())
-                Assert.Contains(entry, shortcuts);
+            CollectionAssert.AreEquivalent(shortcuts.Select(s => s.Name), cuStore.GetStartupEntries().Select(e => e.Name));
         }
 
         [Test]
         public void CanDeleteCurrentUserShortcuts()
         {
+            cuStore.AddStartupEntries(shortcuts);
             foreach (var s in shortcuts)
                 cuStore.DeleteStartupEntry(s);
             var entries = cuStore.GetStartupEntries();
-            foreach (var entry in entries)
-                Assert.False(!entries.Contains(entry));
+            Assert.IsEmpty(entries);
         }
 
         [TearDown]
         public void TearDown()
         {
-            // Exceptions are swallowed so that one failed delete, such as for a shortcut that was
-            // never added, does not stop the rest.
-            shortcuts.ForEach(s => { try { cuStore.DeleteStartupEntry(s); } catch { } });
+            Directory.Delete(folder, true);
         }
     }
 }

@@ -32,8 +32,10 @@ public enum StartupEntryType {
   /// The startup folders for all users and for the current user are distinct bits, so either can be
   /// included or left out independently.
   /// </summary>
-  AllUsersStartup = 8, ///<summary>Path to "All Users\Start Menu\Programs\Startup"</summary>
-  CurrentUserStartup = 16 ///<summary>Path to "Current User\Start Menu\Programs\Startup"</summary>
+  AllUsersStartmenu = 8, ///<summary>Path to "All Users\Start Menu\Programs\Startup"</summary>
+  CurrentUserStartmenu = 16, ///<summary>Path to "Current User\Start Menu\Programs\Startup"</summary>
+  /// <summary>Every source above.</summary>
+  All = LaunchMeNot | LocalMachineRun | CurrentUserRun | AllUsersStartmenu | CurrentUserStartmenu
 }
 
 /// <summary>

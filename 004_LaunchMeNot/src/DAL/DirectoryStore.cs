@@ -37,8 +37,8 @@ namespace LaunchMeNot.DAL
             // the object is used.
             switch (entryType)
             {
-                case StartupEntryType.StartMenuUsers:
-                case StartupEntryType.StartMenuAllUsers:
+                case StartupEntryType.CurrentUserStartmenu:
+                case StartupEntryType.AllUsersStartmenu:
                     EntryType = entryType;
                     DirectoryPath = LaunchMeNotBLL.GetPath(entryType);
                     _logger = new ConsoleLogger();

@@ -41,10 +41,10 @@ namespace LaunchMeNot.DAL
 
             switch (entryType)
             {
-                case StartupEntryType.Registry_HKCU:
+                case StartupEntryType.CurrentUserRun:
                     key = Registry.CurrentUser;
                     break;
-                case StartupEntryType.Registry_HKLM:
+                case StartupEntryType.LocalMachineRun:
                     key = Registry.LocalMachine;
                     break;
                 default:

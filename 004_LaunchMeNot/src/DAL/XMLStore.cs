@@ -199,7 +199,7 @@ namespace LaunchMeNot.DAL
              xml.Add(root);
 
              XElement meta = new XElement("meta",
-                 new XElement("generator", "LaunchMeNot " + Utils.GetVersion().ToString(3)),
+                 new XElement("generator", "LaunchMeNot " + Lime49.Utils.GetVersion().ToString(3)),
                  new XElement("date", DateTime.Now.ToUniversalTime().ToString("s")));
              root.Add(meta);
 
