@@ -21,10 +21,10 @@ namespace Lime49
             return AppDomain.CurrentDomain.BaseDirectory;
         }
 
-        /// <summary>The version of the running program.</summary>
+        /// <summary>The version of the running program, or of the caller where a host started none.</summary>
         public static Version GetVersion()
         {
-            return Assembly.GetEntryAssembly().GetName().Version;
+            return (Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly()).GetName().Version;
         }
     }
 

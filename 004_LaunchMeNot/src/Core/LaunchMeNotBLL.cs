@@ -148,16 +148,10 @@ namespace LaunchMeNot.Core
 					} 
 				}
 
-				logMessage.Append(string.Format("Waiting {0} seconds before starting {1} ({2})\n", totalDelay, entry.Name, entry.FullPath));
-				// The wait shown before an entry is the delay of the entry before it, not its own.
-				// totalDelay is set to this entry's LaunchDelay only after the countdown value has
-				// been assigned.
-				entry.LaunchDelayRemaining = totalDelay;
-				// Whether an entry launches at once still depends on its own LaunchDelay below,
-				// while the countdown it runs uses the previous entry's value. With delays of 5
-				// and 0, the first entry counts down from 0 and the second launches at once, after
-				// the "Waiting 5" message has been logged.
+				// The wait logged, counted down and decided on below is this entry's own delay.
 				totalDelay = entry.LaunchDelay;
+				logMessage.Append(string.Format("Waiting {0} seconds before starting {1} ({2})\n", totalDelay, entry.Name, entry.FullPath));
+				entry.LaunchDelayRemaining = totalDelay;
 
 				// Wait the specified amount of time if LaunchDelay is nonzero
 				if (entry.LaunchDelay == 0)
