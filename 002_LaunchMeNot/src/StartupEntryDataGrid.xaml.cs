@@ -6,9 +6,10 @@ using System.Collections.Generic;
 using System.Linq;
 using LaunchMeNot.Core;
 using LaunchMeNot.Properties;
-using Microsoft.Windows.Controls;
 using System.Collections;
 using System.ComponentModel;
+using System;
+using Galrador.UI;
 
 namespace LaunchMeNot {
 	/// <summary>
@@ -39,7 +40,7 @@ namespace LaunchMeNot {
 				dgEntries.IsEnabled = true;
 
 				if (rwe.Error != null) {
-					Lime49.UI.DialogBox.ShowAlert(Window.GetWindow(this), rwe.Error.Message, "Error Loading Startup Entries");
+					DialogBox.ShowAlert(Window.GetWindow(this), rwe.Error.Message, "Error Loading Startup Entries");
 				} else if (rwe.Result is IEnumerable<IStartupEntry>) {
 					var startupEntries = (IEnumerable<IStartupEntry>)rwe.Result;
 					CollectionViewSource cvs = (CollectionViewSource)FindResource("EntrySource");
@@ -68,15 +69,40 @@ namespace LaunchMeNot {
 					if (obj is IStartupEntry)
 						entries.Add((IStartupEntry)obj);
 				}
+				ApplicationCommands.Delete.Execute(entries, this);
+				e.Handled = true;
 			}
 		}
 
+		/// <summary>
+		/// Edits a copy of the entry the command carries (or the selected one) and saves it to its store.
+		/// </summary>
 		private void EditEntries(object sender, ExecutedRoutedEventArgs e) {
-
+			var entry = (e.Parameter as IStartupEntry) ?? SelectedEntry;
+			var winAddEntry = new WinAddEntry(entry.Clone()) { Owner = Window.GetWindow(this) };
+			if (winAddEntry.ShowDialog() == true) {
+				try {
+					LaunchMeNotBLL.EditStartupEntry(winAddEntry.SelectedEntry);
+				} catch (Exception ex) {
+					DialogBox.ShowAlert(Window.GetWindow(this), ex.Message, I18nUtils.GetString("Errors", "ErrorSavingNameFmt", entry.Name));
+				}
+				NavigationCommands.Refresh.Execute(null, this);
+			}
 		}
 
+		/// <summary>
+		/// Removes the entries the command carries (or the selected ones) once the user agrees.
+		/// </summary>
 		private void DeleteEntries(object sender, ExecutedRoutedEventArgs e) {
-
+			var entries = (e.Parameter as IEnumerable<IStartupEntry>) ?? SelectedEntries.OfType<IStartupEntry>().ToList();
+			string prompt = entries.Count() == 1
+				? I18nUtils.GetString("Strings", "RemoveEntryPromptFmt", entries.First().Name)
+				: I18nUtils.GetString("Strings", "RemoveEntriesPrompt");
+			if (DialogBox.Show(Window.GetWindow(this), prompt, I18nUtils.GetString("Strings", "Remove"),
+			                   DialogBoxType.YesNo, DialogBoxIcon.Warning, DialogBoxButton.No) == DialogBoxButton.Yes) {
+				LaunchMeNotBLL.DeleteStartupEntries(entries);
+				NavigationCommands.Refresh.Execute(null, this);
+			}
 		}
 	}
 }

@@ -15,6 +15,8 @@ namespace LaunchMeNot
         public string CountdownFormat { get; set; }
         public double DefaultLaunchDelay { get; set; }
         public string FilePath { get; set; }
+        public bool AutoLaunchLog { get; set; }
+        public string AutoLaunchLogPath { get; set; }
 
         /// <summary>
         /// Reads the stored settings once, so later changes on either side are not reflected in the
@@ -28,6 +30,8 @@ namespace LaunchMeNot
             CountdownFormat = Properties.Settings.Default.CountdownFormat;
             DefaultLaunchDelay = Properties.Settings.Default.DefaultLaunchDelay;
             FilePath = Properties.Settings.Default.FilePath;
+            AutoLaunchLog = Properties.Settings.Default.AutoLaunchLog;
+            AutoLaunchLogPath = Properties.Settings.Default.AutoLaunchLogPath;
         }
     }
 }

@@ -69,7 +69,7 @@ namespace LaunchMeNot
                 {
                     // The default database file lives in the application directory; both the saved
                     // settings and the live store get the same path so they stay in step.
-                    string launchMeNotXmlPath       = Path.Combine(Utils.GetApplicationPath(), "launchmenot.xml");
+                    string launchMeNotXmlPath       = Path.Combine(Lime49.Utils.GetApplicationPath(), "launchmenot.xml");
                     Settings.Default.FilePath       = launchMeNotXmlPath;
                     DALConfigurationManager.LaunchMeNotStore.FilePath = launchMeNotXmlPath;
 

@@ -17,7 +17,7 @@ namespace LaunchMeNot
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)
 		{
-			lblVersion.Text = Utils.GetVersion().ToString();
+			lblVersion.Text = Lime49.Utils.GetVersion().ToString();
             // Converting to UTC keeps the time consistent with its suffix.
             lblDate.Text = Utils.RetrieveLinkerTimestamp().ToUniversalTime().ToString("d/MM/yyyy HH:mm") + " UTC";
             // The end year never drops below 2010, whatever the system clock says.

@@ -45,8 +45,8 @@ namespace LaunchMeNot
                     isEnabledVisibility     = Visibility.Visible;
                     descriptionVisibility   = Visibility.Visible;
                     break;
-                case StartupEntryType.AllUsersStartupFolder:
-                case StartupEntryType.CurrentUserStartupFolder:
+                case StartupEntryType.AllUsersStartmenu:
+                case StartupEntryType.CurrentUserStartmenu:
                     descriptionVisibility   = Visibility.Visible;
                     break;
             }
@@ -74,8 +74,8 @@ namespace LaunchMeNot
                 {StartupEntryType.LaunchMeNot,                          "LaunchMeNot"},
                 {StartupEntryType.LocalMachineRun,                      I18nUtils.GetString("Strings", "RegistryLocalMachineRun")},
                 {StartupEntryType.CurrentUserRun,                       I18nUtils.GetString("Strings", "RegistryCurrentUserRun")},
-                {StartupEntryType.AllUsersStartupFolder,                I18nUtils.GetString("Strings", "AllUsersStartupFolder")},
-                {StartupEntryType.CurrentUserStartupFolder,             I18nUtils.GetString("Strings", "CurrentUserStartupFolder")}
+                {StartupEntryType.AllUsersStartmenu,                I18nUtils.GetString("Strings", "AllUsersStartupFolder")},
+                {StartupEntryType.CurrentUserStartmenu,             I18nUtils.GetString("Strings", "CurrentUserStartupFolder")}
             };
 
             cboEntryType.ItemsSource = List;
@@ -133,6 +133,8 @@ namespace LaunchMeNot
             if (ofd.ShowDialog() == true)
             {
                 SelectedEntry.Path = ofd.FileName;
+                Settings.Default.LastNewEntryPath = ofd.FileName;
+                Settings.Default.Save();
 
                 // The name is only filled in when empty, so a name the user typed is kept.
                 if (String.IsNullOrEmpty(SelectedEntry.Name))
@@ -218,11 +220,11 @@ namespace LaunchMeNot
 
             switch (entryType)
             {
-                case StartupEntryType.AllUsersStartupFolder:
-                    SelectedEntry = new ShellShortcut(SelectedEntry) { EntryType = StartupEntryType.AllUsersStartupFolder };
+                case StartupEntryType.AllUsersStartmenu:
+                    SelectedEntry = new ShellShortcut(SelectedEntry) { EntryType = StartupEntryType.AllUsersStartmenu };
                     break;
-                case StartupEntryType.CurrentUserStartupFolder:
-                    SelectedEntry = new ShellShortcut(SelectedEntry) { EntryType = StartupEntryType.CurrentUserStartupFolder };
+                case StartupEntryType.CurrentUserStartmenu:
+                    SelectedEntry = new ShellShortcut(SelectedEntry) { EntryType = StartupEntryType.CurrentUserStartmenu };
                     break;
                 case StartupEntryType.CurrentUserRun:
                     SelectedEntry = new RegistryShortcut(SelectedEntry) { EntryType = StartupEntryType.CurrentUserRun };

@@ -223,65 +223,24 @@ namespace LaunchMeNot
             _worker.WorkerSupportsCancellation = true;
 
             var entriesToLaunch = _entries;
-            // For example, 3 entries give 33.33% each. The reported progress is then 33, 67 and
-            // 100 after rounding.
-            double percentPerEntry = 100.0 / entriesToLaunch.Count;
             // how many milliseconds to wait between checking the status of a process during a delay
             int recheckDelay = 100;
-
-            double percentComplete = 0;
 
             _worker.ProgressChanged += (s, pce) => { prgStatus.Value = pce.ProgressPercentage; };
             _worker.DoWork += (s, dwe) =>
             {
-                List<string> errors = new List<string>();
+                // Waits each entry's delay, starts it, reports progress, stops when cancelled and
+                // writes the auto-launch log.
+                LaunchMeNotBLL.AutoLaunch(entriesToLaunch, recheckDelay, _worker);
 
-                foreach (PendingLaunchMeNotEntry entry in entriesToLaunch)
-                {
-                    // Returning here skips the error report at the end, so errors collected so far
-                    // are not shown after a cancel.
-                    if (_worker.CancellationPending)
-                        return;
+                // Returning here skips the error report at the end, so errors collected so far
+                // are not shown after a cancel.
+                if (_worker.CancellationPending)
+                    return;
 
-                    try
-                    {
-                        // because we can have conditional launch delays, we must always launch a process
-                        // even if the LaunchDelayRemaining is already at zero
-                        ProcessStartInfo info = new ProcessStartInfo(entry.Path, entry.Arguments);
-                        Process.Start(info);
-
-                        if (entry.LaunchDelay == 0)
-                        {
-                            entry.IsLaunched = true;
-                        }
-                        else
-                        {
-                            // The delay is counted down in 0.1 s steps so that cancellation is
-                            // noticed within about 100 ms. A LaunchDelay of 2 takes 20 steps.
-                            while (entry.LaunchDelayRemaining > 0)
-                            {
-                                // pause and see if we should cancel
-                                Thread.Sleep(recheckDelay);
-                                // Clamping at zero guarantees the loop ends even when the delay is
-                                // not a multiple of 0.1.
-                                entry.LaunchDelayRemaining = Math.Max(entry.LaunchDelayRemaining - (recheckDelay / 1000.0), 0);
-
-                                if (_worker.CancellationPending)
-                                    return;
-                            }
-
-                            entry.IsLaunched = true;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        // A failing entry does not stop the rest. Progress still advances for it.
-                        errors.Add(String.Format("Error launching {0}: {1}", entry.Name, ex.Message));
-                    }
-
-                    percentComplete += percentPerEntry;
-                    _worker.ReportProgress((Convert.ToInt32(percentComplete)), entry);
-                }
+                List<string> errors = entriesToLaunch.Where(entry => entry.ErrorMessage != null)
+                    .Select(entry => String.Format("Error launching {0}: {1}", entry.Name, entry.ErrorMessage))
+                    .ToList();
 
                 // Errors are joined into one message, one per line. Throwing it hands the message
                 // to RunWorkerCompleted as rwe.Error.
