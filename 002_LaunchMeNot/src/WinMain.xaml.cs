@@ -38,6 +38,17 @@ namespace LaunchMeNot
             }
         }
 
+        /// <summary>
+        /// The saved options may name another entry list, so the grid is read again.
+        /// </summary>
+        private void ShowOptions(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (new WinOptions { Owner = this }.ShowDialog() == true)
+            {
+                NavigationCommands.Refresh.Execute(null, grdEntries);
+            }
+        }
+
         private void ShowAbout(object sender, ExecutedRoutedEventArgs e)
         {
             new WinAbout { Owner = this }.ShowDialog();
