@@ -58,6 +58,11 @@ namespace LaunchMeNot.Tests.Core
                 Assert.AreEqual(entries.Single(e => e.Path == entry.Path).EntryType, entry.EntryType);
             CollectionAssert.AreEqual(new[] { "/bin/lm" }, Mine(StartupEntryType.LocalMachineRun).Select(e => e.Path));
 
+            var edited = read.Single(e => e.EntryType == StartupEntryType.LaunchMeNot).Clone();
+            edited.Path = "/bin/edited";
+            LaunchMeNotBLL.EditStartupEntry(edited);
+            CollectionAssert.AreEqual(new[] { "/bin/edited" }, Mine(StartupEntryType.LaunchMeNot).Select(e => e.Path));
+
             LaunchMeNotBLL.DeleteStartupEntries(read.Where(e => e.EntryType != StartupEntryType.LocalMachineRun));
             CollectionAssert.AreEqual(new[] { "/bin/lm" }, Mine(types).Select(e => e.Path));
         }
