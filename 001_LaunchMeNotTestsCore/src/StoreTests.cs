@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Microsoft.Win32;
 using NUnit.Framework;
 using LaunchMeNot.Core;
 using LaunchMeNot.DAL;
