@@ -158,6 +158,7 @@ namespace LaunchMeNot.Tests.Core
             CollectionAssert.AreEqual(new[] { 33, 67, 100 }, reports.Select(r => r.Item1));
             CollectionAssert.AreEqual(entries, reports.Select(r => r.Item2));
             Assert.IsTrue(entries[0].IsLaunched && entries[1].IsLaunched);
+            Assert.IsTrue(((PendingLaunchMeNotEntry)entries[0].Clone()).IsLaunched);
             Assert.IsFalse(entries[2].IsLaunched);
             Assert.IsNotNull(entries[2].ErrorMessage);
             WaitForFile(Path.Combine(folder, "b"));

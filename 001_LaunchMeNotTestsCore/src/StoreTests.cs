@@ -56,6 +56,10 @@ namespace LaunchMeNot.Tests.Core
             edited.LaunchDelay = 7;
             store.EditStartupEntry(edited);
 
+            var all = store.GetStartupEntries();
+            ((LaunchMeNotEntry)all[1]).LaunchDelay = 2;
+            store.EditStartupEntries(all);
+
             store.DeleteStartupEntry(entries[0]);
 
             var read = store.GetStartupEntries().Cast<LaunchMeNotEntry>().OrderBy(e => e.LaunchOrder).ToList();
@@ -63,9 +67,19 @@ namespace LaunchMeNot.Tests.Core
             CollectionAssert.AreEqual(new[] { 0, 1 }, read.Select(e => e.LaunchOrder));
             Assert.AreEqual(entries[2].ID, read[1].ID);
             Assert.AreEqual(7, read[1].LaunchDelay);
+            Assert.AreEqual(2, read[0].LaunchDelay);
             Assert.AreEqual("-x <&>", read[0].Arguments);
             Assert.AreEqual("/bin/app1", read[0].Path);
             Assert.AreEqual("d1", read[0].Description);
+
+            var spaced = Path.Combine(Path.GetTempPath(), "My " + Path.GetRandomFileName());
+            File.WriteAllText(spaced, "");
+            var fromFile = new LaunchMeNotEntry(spaced);
+            var shortcut = new ShellShortcut(spaced);
+            File.Delete(spaced);
+            Assert.AreEqual(spaced, fromFile.Path);
+            Assert.AreEqual("", fromFile.Arguments);
+            Assert.AreEqual(spaced, shortcut.Path);
         }
 
         [Test]
@@ -80,7 +94,7 @@ namespace LaunchMeNot.Tests.Core
         }
 
         [Test]
-        public void AnIdThatExistsIsRefused()
+        public void AnIdThatExistsOrAnEntryThatDoesNotSaveIsRefused()
         {
             var store = DALConfigurationManager.LaunchMeNotStore;
             var entry = new LaunchMeNotEntry("A", "/bin/a", "");
@@ -88,6 +102,9 @@ namespace LaunchMeNot.Tests.Core
 
             var ex = Assert.Throws<LaunchMeNotException>(() => store.AddStartupEntry(entry.Clone()));
             Assert.AreEqual(650, ex.Code);
+
+            Assert.Throws<Lime49.Exceptions.MultipleException>(() => store.AddStartupEntry(new LaunchMeNotEntry("B", "/bin/b", null)));
+            CollectionAssert.AreEqual(new[] { "A" }, store.GetStartupEntries().Select(e => e.Name));
         }
     }
 
@@ -128,6 +145,7 @@ namespace LaunchMeNot.Tests.Core
             Assert.AreEqual("/opt/my app/run.exe", read.Path);
             Assert.AreEqual("-a -b", read.Arguments);
             Assert.AreEqual(type, read.EntryType);
+            Assert.AreEqual("run", new RegistryShortcut("\"/opt/my app/run.exe\" -c /etc/x.conf").Name);
 
             read.Name = name + " renamed";
             store.EditStartupEntry(read);

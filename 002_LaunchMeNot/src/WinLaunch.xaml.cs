@@ -195,7 +195,7 @@ namespace LaunchMeNot
         private void CanLaunch(object sender, CanExecuteRoutedEventArgs e)
         {
             // Launching by command is only offered while countdown time remains. Once the
-            // countdown ends, the timer has already started the launch.
+            // countdown ends, or Launch has zeroed it, the launch has already started.
             e.CanExecute = IsLoaded && countdownTimer.TimeRemaining.TotalSeconds > 0;
         }
 
@@ -215,6 +215,7 @@ namespace LaunchMeNot
         private void Launch()
         {
             _timer.Stop();
+            countdownTimer.TimeRemaining = TimeSpan.Zero;
             SetStatus("Launching applications...");
             txtCountdown.Visibility = Visibility.Hidden;
 

@@ -95,11 +95,11 @@ namespace LaunchMeNot.Core
         /// <returns>A copy of the current entry</returns>
         public override IStartupEntry Clone()
         {
-            // IsLaunched is not copied, so a clone always starts as not launched.
             return new PendingLaunchMeNotEntry
             {
                 ID = ID,
                 IsEnabled = IsEnabled,
+                IsLaunched = IsLaunched,
                 LaunchOrder = LaunchOrder,
                 LaunchDelay = LaunchDelay,
                 LaunchDelayRemaining = LaunchDelayRemaining,

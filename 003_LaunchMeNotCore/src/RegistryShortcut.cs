@@ -42,9 +42,9 @@ namespace LaunchMeNot.Core
         public RegistryShortcut(string fileName)
         {
             // Unlike the base constructor, this splits the string whether or not the file exists
-            // and leaves OriginalName unset.
-            Name = System.IO.Path.GetFileNameWithoutExtension(fileName);
+            // and leaves OriginalName unset. The name comes from the path alone.
             var paths = Utils.SplitArguments(fileName);
+            Name = System.IO.Path.GetFileNameWithoutExtension(paths.Key);
             Path = paths.Key;
             Arguments = paths.Value;
         }

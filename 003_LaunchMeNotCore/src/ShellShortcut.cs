@@ -88,8 +88,8 @@ namespace LaunchMeNot.Core
                 throw new ArgumentException(string.Format("Shortcut '{0}' does not exist", shortcutPath ?? string.Empty));
             }
 
-            // Only .lnk files are read as shortcuts; any other file is split as a command line and
-            // gets no OriginalName or description.
+            // Only .lnk files are read as shortcuts; any other file is split quoted, so that a space
+            // in its path stays in the path, and gets no OriginalName or description.
             if (System.IO.Path.GetExtension(shortcutPath).Equals(".lnk", StringComparison.InvariantCultureIgnoreCase))
             {
                 var shell = new WshShell();
@@ -105,7 +105,7 @@ namespace LaunchMeNot.Core
             else
             {
                 Name = System.IO.Path.GetFileNameWithoutExtension(shortcutPath);
-                var paths = Utils.SplitArguments(shortcutPath);
+                var paths = Utils.SplitArguments("\"" + shortcutPath + "\"");
                 Path = paths.Key;
                 Arguments = paths.Value;
             }

@@ -124,12 +124,13 @@ namespace LaunchMeNot.Core
         public StartupEntryBase(string fileName)
             : this()
         {
-            // Only an existing file is split into path and arguments; any other string is kept
-            // whole as the path and Name stays empty.
+            // An existing file gets a name, and is split quoted so that a space in its path is
+            // not taken for the start of arguments; any other string is kept whole as the path
+            // and Name stays empty.
             if (File.Exists(fileName))
             {
                 Name = System.IO.Path.GetFileNameWithoutExtension(fileName);
-                var paths = Utils.SplitArguments(fileName);
+                var paths = Utils.SplitArguments("\"" + fileName + "\"");
                 Path = paths.Key;
                 Arguments = paths.Value;
             }
@@ -187,8 +188,8 @@ namespace LaunchMeNot.Core
 
         public override string ToString()
         {
-            // No separator between path and arguments, so "a.exe" with "-q" prints as a.exe-q.
-            return string.Format("{0} - {1}{2}", Name ?? string.Empty, Path ?? string.Empty, Arguments ?? string.Empty);
+            return string.Format("{0} - {1}{2}", Name ?? string.Empty, Path ?? string.Empty,
+                string.IsNullOrWhiteSpace(Arguments) ? string.Empty : " " + Arguments.Trim());
         }
 
         #endregion Overrides

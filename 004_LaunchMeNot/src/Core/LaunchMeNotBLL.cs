@@ -368,6 +368,10 @@ namespace LaunchMeNot.Core
 			{
 				// Clean up if it's on but shouldn't be
 				DisableAutoLaunch();
+
+				// A store that still reports an entry could not be cleaned
+				if (IsLaunchMeNotInstalled() != StartupEntryType.None)
+					errors.Exceptions.Add(new Exception("Failed to remove the existing autolaunch entries"));
 			}
 
 			IStartupEntry appEntry;
@@ -452,7 +456,8 @@ namespace LaunchMeNot.Core
 
 		/// <summary>
 		/// This uses the same match as IsLaunchMeNotInstalled, so every entry that method reports
-		/// is removed here. Failures in a store are ignored silently.
+		/// is removed here. Failures in a store are not thrown here; ToggleAutoLaunch reports an
+		/// entry that is left.
 		/// </summary>
 		private static void DisableAutoLaunch()
 		{

@@ -68,13 +68,12 @@ namespace LaunchMeNot.DAL
             WshShell shell = new WshShell();
 
             // check if shortcuts already exist
-            ShellShortcut exists = entries.FirstOrDefault(e =>
+            ShellShortcut exists = entries.OfType<ShellShortcut>().FirstOrDefault(e =>
             {
-                // This cast runs before the type check in the loop below, so a non-ShellShortcut
-                // entry throws InvalidCastException here.
-                String shortcutPath = Path.Combine(DirectoryPath, ((ShellShortcut)e).ShortcutFilename);
+                // Other entry kinds are left to the type check in the loop below.
+                String shortcutPath = Path.Combine(DirectoryPath, e.ShortcutFilename);
                 return File.Exists(shortcutPath);
-            }) as ShellShortcut;
+            });
 
             // No file is written if any target name already exists, so a batch adds either all
             // shortcuts or none.
@@ -122,8 +121,9 @@ namespace LaunchMeNot.DAL
             // check passes.
             if (!String.IsNullOrEmpty(entr.OriginalName) && entr.OriginalName != entr.ShortcutFilename)
             {
-                // check if the name conflicts with an existing shortcut
-                if (File.Exists(shortcutPath))
+                // check if the name conflicts with an existing shortcut; a change of letter case
+                // alone finds the entry's own file
+                if (File.Exists(shortcutPath) && !String.Equals(entr.OriginalName, entr.ShortcutFilename, StringComparison.OrdinalIgnoreCase))
                     throw new LaunchMeNotException(650,
                         I18nUtils.GetString(
                         "Errors",
@@ -154,9 +154,7 @@ namespace LaunchMeNot.DAL
 
         public void DeleteStartupEntries(IEnumerable<IStartupEntry> entries)
         {
-            // The foreach cast throws InvalidCastException for a non-ShellShortcut before the null
-            // check below can run.
-            foreach (ShellShortcut entry in entries)
+            foreach (IStartupEntry entry in entries)
             {
                 ShellShortcut entr = entry as ShellShortcut;
 

@@ -142,11 +142,12 @@ namespace LaunchMeNot.DAL
 
 			// A rename frees the old value name only after checking the new one is free; a failed
 			// check throws before anything is deleted. An empty OriginalName means no rename, so
-			// the value is overwritten in place.
+			// the value is overwritten in place. A change of letter case alone finds the entry's
+			// own value, which is no conflict.
 			if (!string.IsNullOrEmpty(regEntry.OriginalName) && regEntry.OriginalName != regEntry.Name)
 			{
 				var conflict = this.BaseKey.GetValue(entry.Name);
-				if (conflict != null)
+				if (conflict != null && !string.Equals(regEntry.OriginalName, regEntry.Name, StringComparison.OrdinalIgnoreCase))
 					throw new LaunchMeNotException(650, I18nUtils.GetString("Errors", "EntryNameExistsFmt", entry.Name));
 
 				this.BaseKey.DeleteValue(regEntry.OriginalName);

@@ -52,9 +52,9 @@ namespace LaunchMeNot.DAL
             IEnumerable<LaunchMeNotEntry> tentries;
             try
             {
-                // Cast is lazy, so this try never sees a bad element. A non-LaunchMeNotEntry
-                // throws InvalidCastException later, when AddRange enumerates it.
-                tentries = entries.Cast<LaunchMeNotEntry>();
+                // ToList runs the cast here, so a non-LaunchMeNotEntry is turned into the
+                // argument error below.
+                tentries = entries.Cast<LaunchMeNotEntry>().ToList();
             }
             catch
             {
@@ -89,10 +89,7 @@ namespace LaunchMeNot.DAL
 
         public void EditStartupEntries(IEnumerable<IStartupEntry> entries)
         {
-            // Passes only when the sequence's runtime type is already a LaunchMeNotEntry sequence,
-            // for example a LaunchMeNotEntry array. A mixed IStartupEntry list is rejected even if
-            // every item is a LaunchMeNotEntry.
-            if (!(entries is IEnumerable<LaunchMeNotEntry>))
+            if (entries.Any(e => !(e is LaunchMeNotEntry)))
                 throw new ArgumentException("Only LaunchMeNotEntries can be managed by LaunchMeNot");
 
             EditStartupEntries(entries.Cast<LaunchMeNotEntry>());
@@ -217,11 +214,14 @@ namespace LaunchMeNot.DAL
                  }
                  catch (Exception ex)
                  {
-                     // Failed entries are collected and left out of the file. They are not
-                     // rethrown here, so they are lost at the next save.
+                     // Failed entries are collected and thrown together before the file is
+                     // written, so the file keeps its last good content.
                      exceptions.Exceptions.Add(ex);
                  }
              }
+
+             if (exceptions.Exceptions.Any())
+                 throw exceptions;
 
              xml.Save(FilePath);
 
