@@ -69,7 +69,7 @@ namespace LaunchMeNot
             InitializeComponent();
 
             // Keys feed SelectedValuePath and values feed DisplayMemberPath in the combo box.
-            Dictionary<StartupEntryType, string> List = new Dictionary<StartupEntryType, string>()
+            Dictionary<StartupEntryType, string> entryTypes = new Dictionary<StartupEntryType, string>()
             {
                 {StartupEntryType.LaunchMeNot,                          "LaunchMeNot"},
                 {StartupEntryType.LocalMachineRun,                      I18nUtils.GetString("Strings", "RegistryLocalMachineRun")},
@@ -78,7 +78,7 @@ namespace LaunchMeNot
                 {StartupEntryType.CurrentUserStartmenu,             I18nUtils.GetString("Strings", "CurrentUserStartupFolder")}
             };
 
-            cboEntryType.ItemsSource = List;
+            cboEntryType.ItemsSource = entryTypes;
 
             // Any type other than LaunchMeNotEntry starts as a plain StartupEntryBase; the combo
             // box later swaps it for the concrete shortcut type.

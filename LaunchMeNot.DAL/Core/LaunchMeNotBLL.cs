@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Lime49;
 using LaunchMeNot.DAL;
-using XMLManager = LaunchMeNot.DAL.XMLStore;
 using Lime49.Exceptions;
 
 namespace LaunchMeNot.Core
@@ -130,7 +129,7 @@ namespace LaunchMeNot.Core
 			// Each entry adds an equal share of 100, so with 4 entries progress goes 25, 50, 75,
 			// 100. If the list is empty the division yields infinity, but the loop never runs, so
 			// no progress is ever reported.
-			double progress1Percent = 100d / entriesToLaunch.Count();
+			double progressPerEntry = 100d / entriesToLaunch.Count();
 			double totalProgress = 0;
 
 			double totalDelay = 0;
@@ -220,7 +219,7 @@ namespace LaunchMeNot.Core
 
 				// Progress advances even when Process.Start failed, so failed entries still count
 				// toward 100.
-				totalProgress += progress1Percent;
+				totalProgress += progressPerEntry;
 				if (worker != null)
 				{
 					// Convert.ToInt32 rounds the running double, so shares like 33.33 add up to
@@ -652,7 +651,7 @@ namespace LaunchMeNot.Core
 				case StartupEntryType.LaunchMeNot:
 					// This will allow any converted items to automatically
 					// Hit the bottom of the launch list
-					int currentMaxOrder = ((XMLManager)targetStore).GetMaxLaunchOrder();
+					int currentMaxOrder = ((XMLStore)targetStore).GetMaxLaunchOrder();
 					targetEntry = new LaunchMeNotEntry(entry) { LaunchOrder = currentMaxOrder + 1 };
 					break;
 				default:
@@ -780,7 +779,7 @@ namespace LaunchMeNot.Core
 		{
 			List<IStartupEntry> allUsersStartmenuEntries = new List<IStartupEntry>();
 			List<IStartupEntry> currentUserStartmenuEntries = new List<IStartupEntry>();
-			List<IStartupEntry> localMachineRunStore = new List<IStartupEntry>();
+			List<IStartupEntry> localMachineRunEntries = new List<IStartupEntry>();
 			List<IStartupEntry> currentUserRunEntries = new List<IStartupEntry>();
 			List<IStartupEntry> launchMeNotEntries = new List<IStartupEntry>();
 
@@ -799,7 +798,7 @@ namespace LaunchMeNot.Core
 						currentUserRunEntries.Add(entry);
 						break;
 					case StartupEntryType.LocalMachineRun:
-						localMachineRunStore.Add(entry);
+						localMachineRunEntries.Add(entry);
 						break;
 					case StartupEntryType.LaunchMeNot:
 						launchMeNotEntries.Add(entry);
@@ -808,7 +807,7 @@ namespace LaunchMeNot.Core
 			}
 
 			return new StartupEntryCollection(allUsersStartmenuEntries,
-				currentUserStartmenuEntries, localMachineRunStore, currentUserRunEntries,
+				currentUserStartmenuEntries, localMachineRunEntries, currentUserRunEntries,
 				launchMeNotEntries);
 		}
 

@@ -49,12 +49,12 @@ namespace LaunchMeNot.DAL
 
         public void AddStartupEntries(IEnumerable<IStartupEntry> entries)
         {
-            IEnumerable<LaunchMeNotEntry> tentries;
+            IEnumerable<LaunchMeNotEntry> newEntries;
             try
             {
                 // ToList runs the cast here, so a non-LaunchMeNotEntry is turned into the
                 // argument error below.
-                tentries = entries.Cast<LaunchMeNotEntry>().ToList();
+                newEntries = entries.Cast<LaunchMeNotEntry>().ToList();
             }
             catch
             {
@@ -66,7 +66,7 @@ namespace LaunchMeNot.DAL
             // repeated within the incoming entries is also skipped after its first copy.
             IEnumerable<string> existingIds = originalEntries.Select(ent => ent.ID);
 
-            originalEntries.AddRange(tentries.Where(e => !existingIds.Contains(e.ID)));
+            originalEntries.AddRange(newEntries.Where(e => !existingIds.Contains(e.ID)));
 
             SaveDatabase(originalEntries);
         }
