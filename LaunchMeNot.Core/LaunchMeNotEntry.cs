@@ -226,8 +226,7 @@ namespace LaunchMeNot.Core
         {
             // Text values are HTML-encoded here and decoded by the XElement constructor; both
             // sides must change together.
-            var element =
-                new XElement("entry",
+            return new XElement("entry",
                              new XAttribute("id", HtmlUtils.HtmlEncode(ID)),
                              new XAttribute("description", HtmlUtils.HtmlEncode(Description)),
                              new XAttribute("arguments", HtmlUtils.HtmlEncode(Arguments)),
@@ -236,8 +235,6 @@ namespace LaunchMeNot.Core
                              new XAttribute("enabled", Convert.ToString(IsEnabled)),
                              new XElement("name", HtmlUtils.HtmlEncode(Name)),
                              new XElement("filepath", HtmlUtils.HtmlEncode(Path)));
-
-            return element;
         }
 
         /// <summary>

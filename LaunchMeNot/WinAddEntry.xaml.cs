@@ -127,8 +127,7 @@ namespace LaunchMeNot
                 Title               = "Browse",
                 Multiselect         = false
             };
-            string lastLocation = LaunchMeNot.Properties.Settings.Default.LastNewEntryPath;
-            ofd.FileName        = lastLocation;
+            ofd.FileName        = Settings.Default.LastNewEntryPath;
 
             if (ofd.ShowDialog() == true)
             {

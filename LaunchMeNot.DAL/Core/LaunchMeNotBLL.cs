@@ -24,8 +24,7 @@ namespace LaunchMeNot.Core
 		/// <returns></returns>
 		private static string GetAppPath()
 		{
-			string appPath = Assembly.GetEntryAssembly().Location;
-			return appPath;
+			return Assembly.GetEntryAssembly().Location;
 		}
 
 		#region Special Folders
@@ -132,8 +131,6 @@ namespace LaunchMeNot.Core
 			double progressPerEntry = 100d / entriesToLaunch.Count();
 			double totalProgress = 0;
 
-			double totalDelay = 0;
-
 			foreach (PendingLaunchMeNotEntry entry in entriesToLaunch)
 			{
 				// Quit launching anything else if the BackgroundWorker
@@ -147,10 +144,8 @@ namespace LaunchMeNot.Core
 					} 
 				}
 
-				// The wait logged, counted down and decided on below is this entry's own delay.
-				totalDelay = entry.LaunchDelay;
-				logMessage.Append(string.Format("Waiting {0} seconds before starting {1} ({2})\n", totalDelay, entry.Name, entry.FullPath));
-				entry.LaunchDelayRemaining = totalDelay;
+				logMessage.Append(string.Format("Waiting {0} seconds before starting {1} ({2})\n", entry.LaunchDelay, entry.Name, entry.FullPath));
+				entry.LaunchDelayRemaining = entry.LaunchDelay;
 
 				// Wait the specified amount of time if LaunchDelay is nonzero
 				if (entry.LaunchDelay == 0)
@@ -181,7 +176,7 @@ namespace LaunchMeNot.Core
 						// Each tick subtracts refreshFrequency in seconds, clamped at 0 so the
 						// loop ends. For example, 250 ms takes 0.25 off, so a 1-second countdown
 						// ends after four ticks.
-						entry.LaunchDelayRemaining = Math.Max(entry.LaunchDelayRemaining - refreshFrequency / (double)1000, 0);
+						entry.LaunchDelayRemaining = Math.Max(entry.LaunchDelayRemaining - refreshFrequency / 1000d, 0);
 
 						// Quit launching anything else if the BackgroundWorker
 						// thread reported that it needs to cancel

@@ -170,7 +170,6 @@ namespace LaunchMeNot.DAL
         {
             // Only .lnk files directly in DirectoryPath are read; subdirectories are not searched.
             String[] filenames = Directory.GetFiles(DirectoryPath, "*.lnk");
-            WshShell shell = new WshShell();
 
             var entries = filenames.Select((f) =>
             {

@@ -175,11 +175,9 @@ namespace LaunchMeNot.DAL
         {
             try
             {
-                XDocument doc = File.Exists(FilePath)
+                return File.Exists(FilePath)
                     ? XDocument.Load(FilePath)
                     : SaveDatabase(new LaunchMeNotEntry[] { });
-
-                return doc;
             }
             catch (Exception ex)
             {
@@ -201,7 +199,6 @@ namespace LaunchMeNot.DAL
              root.Add(meta);
 
              MultipleException exceptions = new MultipleException();
-             int entryCounter = 0;
 
              XElement xmlEntries = new XElement("entries");
              root.Add(xmlEntries);
@@ -210,7 +207,6 @@ namespace LaunchMeNot.DAL
                  try
                  {
                      xmlEntries.Add(entry.ToXElement());
-                     entryCounter++;
                  }
                  catch (Exception ex)
                  {
